@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class Desk : BaseProp
+{
+	public override void PlayAction()
+	{
+		base.PlayAction();
+		// Item 118 places Pen2.
+		ConstainIdOnce(118, Action);
+	}
+
+    public void Action()
+    {
+        if(!UIGameManager.Instance.isGameStart)
+        {
+            return;
+        }
+        OpenObj("Pen2");
+        // If snow is already falling, PenXue follows after 1 s. The coroutine goes into scene.a,
+        // the slot ChangWeather stops.
+        if(GetObj("XiaXue").activeSelf)
+        {
+            UIGameManager.Instance.scene.a = StartDelety(1, () =>
+            {
+                OpenObj("PenXue");
+                CloseObj("DangBanOpenXue");
+                CloseObj("XiaXue");
+                OpenImage(GetObj("DangBanClose"));
+                CloseObj("Pen2");
+            });
+        }
+    }
+}
