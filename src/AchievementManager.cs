@@ -1,0 +1,6 @@
+public class AchievementManager : Singleton1<AchievementManager>
+{
+    public void Init()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class LocalizationManager : Singleton1<LocalizationManager>
+{
+    public void Init()
+    {
+    }
+}
