@@ -161,8 +161,8 @@ public class XiaoFen : BaseProp
 
     /// <summary>
     /// TakeJu, TakeYinJu and TakeJinJu share one shot timeline and ending: 1 s to the shot, 1.3 s,
-    /// the effect fade, then 1 s to the failure. TakeJu hides only this Image, while the other two
-    /// close XiaoFen.
+    /// the effect fade, then 1 s to the failure. Each hides this Image rather than closing XiaoFen,
+    /// which would stop the coroutine that StartDelety runs on this object.
     /// </summary>
     public void TakeJu()
     {
@@ -220,7 +220,7 @@ public class XiaoFen : BaseProp
 		{
 			TakeAway();
 			UIGameManager.Instance.isGameStart = false;
-			CloseObj("XiaoFen");
+			GetComponent<Image>().enabled = false;
 			OpenObj("XiaoFenYinJu");
 			StartDelety(1, () =>
 			{
@@ -264,7 +264,7 @@ public class XiaoFen : BaseProp
 		{
 			TakeAway();
 			UIGameManager.Instance.isGameStart = false;
-			CloseObj("XiaoFen");
+			GetComponent<Image>().enabled = false;
 			OpenObj("XiaoFenJinJu");
 			StartDelety(1, () =>
 			{
