@@ -54,6 +54,7 @@ public class Ying : BaseProp
         } else if(gameObject.name.Equals("BananaArea")) {
             // Each correct placement adds one to the shared counter; three placements, banana,
             // apple and incense, solve the scene.
+            TakeAway();
             Singleton1<UIGameManager>.Instance.scene.num ++;
 
             OpenObj("Banana2");
@@ -89,6 +90,7 @@ public class Ying : BaseProp
                 GameOver("不敬");
             });
         } else if(gameObject.name.Equals("AppleArea")) {
+            TakeAway();
             Singleton1<UIGameManager>.Instance.scene.num ++;
             OpenObj("Apple2");
 
@@ -100,6 +102,7 @@ public class Ying : BaseProp
     {
         // Incense only counts on the incense burner area; on any other area it does nothing.
         if(gameObject.name.Equals("LuArea")) {
+            TakeAway();
             Singleton1<UIGameManager>.Instance.scene.num ++;
             OpenObj("Xiang");
 
