@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -33,6 +34,16 @@ public abstract class GameTest : IDisposable
         Game.currenMaxLevel = 24;
         UI.OnLevelBtn(level);
         Engine.Frame();
+    }
+
+    /// <summary>The ids of the items in the pack.</summary>
+    protected static int[] Pack
+    {
+        get
+        {
+            Transform content = ItemPack.Instance.content;
+            return Enumerable.Range(0, content.childCount).Select(i => content.GetChild(i).GetComponent<Prop>().id).ToArray();
+        }
     }
 
     /// <summary>The name on the ending panel that shows, "" for none.</summary>

@@ -38,15 +38,6 @@ public class LevelsBTests : GameTest
 
     private static bool On(string name) => UI.scene.GetObj(name).activeSelf;
 
-    private static int[] Pack
-    {
-        get
-        {
-            Transform content = ItemPack.Instance.content;
-            return Enumerable.Range(0, content.childCount).Select(i => content.GetChild(i).GetComponent<Prop>().id).ToArray();
-        }
-    }
-
     [Fact]
     public void Level9CoolsXiaoFenWithTheSnowOrOverheats()
     {

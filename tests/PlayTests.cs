@@ -5,15 +5,6 @@ using Xunit;
 
 public class PlayTests : GameTest
 {
-    private static int[] Pack
-    {
-        get
-        {
-            Transform content = ItemPack.Instance.content;
-            return Enumerable.Range(0, content.childCount).Select(i => content.GetChild(i).GetComponent<Prop>().id).ToArray();
-        }
-    }
-
     private static GameObject Panel(string name) => UI.panels.Single(p => p.name == name);
 
     // An Npc that ends on item 104 (Over) and takes 153 once; a Light that takes 103 at each drop.
@@ -130,6 +121,21 @@ public class PlayTests : GameTest
         Engine.Tap(UI.rightBtn);
         Engine.Run(0.3f);
         Assert.Equal(new Vector3(-1440, 0, 0), UI.scene.GetBg().transform.localPosition);
+    }
+
+    [Fact]
+    public void FinishedTutorialIsNotShownAgain()
+    {
+        PlayerPrefs.SetInt("QBTutorial", 1);
+        Levels.Level1();
+        Play(1);
+        Assert.True(Singleton<Tutorial>.Instance == null);
+        Assert.False(UI.scene.GetObj("Step1").activeSelf);
+        Scenes.Tap("ShuZhi");
+        Scenes.Drop(103, "LArea");
+        Scenes.Drop(103, "RArea");
+        Engine.Run(1.8f);
+        Assert.Equal("success 穿越", Ending);
     }
 
     [Fact]
