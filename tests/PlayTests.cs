@@ -42,8 +42,9 @@ public class PlayTests : GameTest
         Assert.True(Scenes.Drop(153, "Npc"));
         Assert.Equal(new[] { 101 }, Pack);
         Assert.True(UI.scene.GetObj("ShenMiHe").activeSelf);
+        Engine.Run(1.5f);
         Scenes.Tap("Jiu2");
-        Scenes.Drop(153, "Npc");
+        Assert.True(Scenes.Drop(153, "Npc"));
         Assert.Equal(new[] { 101, 153 }, Pack);
         Assert.True(UI.isGameStart);
     }
@@ -100,6 +101,19 @@ public class PlayTests : GameTest
         Assert.Equal(new int[0], Pack);
         Engine.Run(1.1f);
         Assert.False(UI.scene.GetObj("XiaoLan").activeSelf);
+    }
+
+    [Fact]
+    public void ALevelLeftCannotEndTheNext()
+    {
+        Scene clock = Scenes.Level(10, "Zhong:Zhong", "Zhen");
+        clock.GetObj("Zhong").GetComponent<Zhong>().zhen = clock.GetObj("Zhen");
+        Play(10);
+        UI.OnBackBtn();
+        Play(2);
+        Engine.Run(16);
+        Assert.True(UI.isGameStart);
+        Assert.Equal("", Ending);
     }
 
     [Fact]
