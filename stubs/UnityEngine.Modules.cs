@@ -111,7 +111,6 @@ namespace UnityEngine.Events
         private readonly List<UnityAction> listeners = new List<UnityAction>();
 
         public void AddListener(UnityAction call) => listeners.Add(call);
-        public void RemoveListener(UnityAction call) => listeners.Remove(call);
         public void RemoveAllListeners() => listeners.Clear();
 
         public void Invoke()
@@ -138,7 +137,6 @@ namespace UnityEngine.EventSystems
     public class PointerEventData
     {
         public GameObject pointerDrag;
-        public GameObject pointerPress;
         public Vector3 position;
     }
 

@@ -433,7 +433,7 @@ namespace UnityEngine
         public static bool Tap(GameObject target)
         {
             if (!Hit(target)) return false;
-            var data = new PointerEventData { pointerPress = target };
+            var data = new PointerEventData();
             foreach (IPointerClickHandler h in target.GetComponents<IPointerClickHandler>()) h.OnPointerClick(data);
             return true;
         }
