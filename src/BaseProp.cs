@@ -165,6 +165,14 @@ public class BaseProp : MonoBehaviour, IDropHandler
         return StartCoroutine(Delety(time, action));
     }
 
+    /// <summary>
+    /// The delay runs on runner, so only runner can stop it.
+    /// </summary>
+    public Coroutine StartDelety(MonoBehaviour runner, float time, Action action)
+    {
+        return runner.StartCoroutine(Delety(time, action));
+    }
+
     private IEnumerator Delety(float time, Action action)
     {
         yield return new WaitForSeconds(time);

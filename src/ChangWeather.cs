@@ -37,7 +37,7 @@ public class ChangWeather : BaseProp
 				// back to Qing before it fires can stop it.
 				if(GetObj("Pen2").activeSelf)
 				{
-					UIGameManager.Instance.scene.a = StartDelety(1, () =>
+					UIGameManager.Instance.scene.a = StartDelety(UIGameManager.Instance.scene, 1, () =>
 					{
 						CloseObj("Pen2");
 						OpenObj("PenXue");
@@ -73,7 +73,7 @@ public class ChangWeather : BaseProp
                     // so the next switch does not stop it again.
                     if (UIGameManager.Instance.scene.a != null)
                     {
-                        StopCoroutine(UIGameManager.Instance.scene.a);
+                        UIGameManager.Instance.scene.StopCoroutine(UIGameManager.Instance.scene.a);
                         UIGameManager.Instance.scene.a = null;
                     }
                 }

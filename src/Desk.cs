@@ -16,11 +16,11 @@ public class Desk : BaseProp
             return;
         }
         OpenObj("Pen2");
-        // If snow is already falling, PenXue follows after 1 s. The coroutine goes into scene.a,
-        // the slot ChangWeather stops.
+        // If snow is already falling, PenXue follows after 1 s. The coroutine runs on the scene and
+        // goes into scene.a, the slot ChangWeather stops.
         if(GetObj("XiaXue").activeSelf)
         {
-            UIGameManager.Instance.scene.a = StartDelety(1, () =>
+            UIGameManager.Instance.scene.a = StartDelety(UIGameManager.Instance.scene, 1, () =>
             {
                 OpenObj("PenXue");
                 CloseObj("DangBanOpenXue");

@@ -52,9 +52,10 @@ public class Door : BaseProp
 
     public void ActionS19()
     {
-        // This path checks only the open lock, not isGameStart.
-        if (GetObj("SuoOpen").activeSelf)
+        // A tap while the lock is still closed leaves the level playable.
+        if (Singleton1<UIGameManager>.Instance.isGameStart && GetObj("SuoOpen").activeSelf)
         {
+            Singleton1<UIGameManager>.Instance.isGameStart = false;
 
             CloseObj("XiaoFen");
             FadeOpen("XiaoFenBack", () => {

@@ -26,6 +26,7 @@ public class HuaJuan : BaseProp
         if(Singleton1<UIGameManager>.Instance.scene.num <= 0) {
             return;
         }
+        Singleton1<UIGameManager>.Instance.isGameStart = false;
 
         OpenObj("HuaJuan2");
 

@@ -58,9 +58,8 @@ public class LaoTou : BaseProp
 
     public void TakeJian()
     {
-        // Outside level 16 the sword is ignored. The flag is cleared here without first being
-        // checked.
-        if (Singleton1<UIGameManager>.Instance.currentLevel == 16)
+        // Outside level 16, or once play has stopped, the sword is ignored.
+        if (Singleton1<UIGameManager>.Instance.currentLevel == 16 && Singleton1<UIGameManager>.Instance.isGameStart)
         {
             Singleton1<UIGameManager>.Instance.isGameStart = false;
             TakeAway();

@@ -12,6 +12,11 @@ public class Light : BaseProp
     }
     void ShowFire()
     {
+        // A lamp already lit counts once.
+        if (GetObj(this.gameObject.name.Equals("LArea") ? "LFire" : "RFire").activeSelf)
+        {
+            return;
+        }
         Singleton1<UIGameManager>.Instance.scene.num++;
         if (this.gameObject.name.Equals("LArea"))
         {

@@ -40,7 +40,7 @@ public class PangXie : BaseProp
                 OpenObj("FishQaq");
                 GetObj("PangXieJiaYu").transform.DOMove(GetObj("PangXieJiaYuEnd").transform.position, 2).OnComplete(() =>
                 {
-                    CloseObj("PangXieJiaYuEnd");
+                    CloseObj("PangXieJiaYu");
                 });
                 OpenObj("RedBaoShi2");
             });

@@ -24,7 +24,7 @@ public class Rope : BaseProp
             OpenObj("XiaXue");
             if (GetObj("Pen2").activeSelf)
             {
-                UIGameManager.Instance.scene.a = StartDelety(1, () =>
+                UIGameManager.Instance.scene.a = StartDelety(UIGameManager.Instance.scene, 1, () =>
                 {
                     CloseObj("Pen2");
                     OpenObj("PenXue");

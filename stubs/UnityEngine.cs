@@ -228,10 +228,10 @@ namespace UnityEngine
             return coroutine;
         }
 
-        /// <summary>Stops that coroutine, whichever behaviour started it.</summary>
+        /// <summary>Stops that coroutine if this behaviour started it; one of another's runs on.</summary>
         public void StopCoroutine(Coroutine coroutine)
         {
-            if (coroutine != null) coroutine.done = true;
+            if (coroutine != null && coroutine.owner == this) coroutine.done = true;
         }
 
         public void Invoke(string methodName, float time)

@@ -72,6 +72,8 @@ public class LevelsATests : GameTest
         Scenes.Tap("ShuZhi");
         Assert.True(Obj("Step2").activeSelf);
         Assert.True(Scenes.Drop(103, "LArea"));
+        Assert.True(Scenes.Drop(103, "LArea"));
+        Assert.True(UI.isGameStart);
         Assert.True(Scenes.Drop(103, "RArea"));
         Engine.Run(1.8f);
         Assert.Equal("success 穿越", Ending);

@@ -63,6 +63,15 @@ public class LevelsBTests : GameTest
         }));
         Engine.Run(28);
         Assert.Equal("success 降温", Ending);
+        // Back to sun within the second, the pen set down in the snow stays as it is.
+        End(9, 1.1f, () =>
+        {
+            Tap("Rope");
+            Tap("Qing");
+            Give(118, "Desk");
+            Tap("Xue");
+        });
+        Assert.True(On("Pen2") && !On("PenXue"));
     }
 
     [Fact]

@@ -105,9 +105,12 @@ public class LevelsCTests : GameTest
         Play(19);
         Levels.Give(128);
         Assert.True(Scenes.Drop(128, "Door"));
+        Game.currenMaxLevel = 19;
+        Scenes.Tap("Door");
         Scenes.Tap("Door");
         Engine.Run(4);
         Assert.Equal("success 拜佛", Ending);
+        Assert.Equal(20, Game.currenMaxLevel);
     }
 
     [Fact]
@@ -123,6 +126,10 @@ public class LevelsCTests : GameTest
         Engine.Run(4);
         Assert.Equal("success 回归", Ending);
         Assert.Equal(1, PlayerPrefs.GetInt("S23"));
+        Play(20);
+        Levels.Give(146);
+        Assert.True(Scenes.Drop(146, "BananaArea"));
+        Assert.Empty(Pack);
     }
 
     [Fact]
