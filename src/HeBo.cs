@@ -37,10 +37,15 @@ public class HeBo : BaseProp
 
     public void ClickApple()
     {
+        if (!UIGameManager.Instance.isGameStart)
+        {
+            return;
+        }
         // Only objects named YinApple or JinApple end the scene. Any other apple is hidden and put
         // into the item pack.
         if (gameObject.name.Equals("YinApple") || gameObject.name.Equals("JinApple") )
         {
+            UIGameManager.Instance.isGameStart = false;
             GetComponent<UnityEngine.UI.Image>().enabled = false;
             GetObj("HeBo").GetComponent<Animator>().enabled = false;
             CloseImage(GetObj("HeBo"));

@@ -153,7 +153,9 @@ public class LevelsBTests : GameTest
             Tap("Apple");
             Assert.Equal(new[] { 110 }, Pack);
             Tap("YinApple");
+            Tap("JinJu");
         }));
+        Assert.False(UI.gameCompeleteText.gameObject.activeInHierarchy);
         Assert.Equal("success ", End(14, 3.1f, () =>
         {
             Give(130, "He");
