@@ -33,11 +33,11 @@ public class ChangWeather : BaseProp
 				CloseObj("DangBanOpenQing");
 				OpenObj("DangBanOpenXue");
 				OpenObj("XiaXue");
-				// The 1 s timer that closes the board with PenXue is stored in scene.a. Switching
-				// back to Qing before it fires can stop it.
+				// The 1 s timer that closes the board with PenXue is stored in scene.snowTimer.
+				// Switching back to Qing before it fires can stop it.
 				if(GetObj("Pen2").activeSelf)
 				{
-					UIGameManager.Instance.scene.a = StartDelety(UIGameManager.Instance.scene, 1, () =>
+					UIGameManager.Instance.scene.snowTimer = StartDelety(UIGameManager.Instance.scene, 1, () =>
 					{
 						CloseObj("Pen2");
 						OpenObj("PenXue");
@@ -71,10 +71,10 @@ public class ChangWeather : BaseProp
                 {
                     // Stops a pending timer from Desk, Rope or a switch to Xue. It is set to null
                     // so the next switch does not stop it again.
-                    if (UIGameManager.Instance.scene.a != null)
+                    if (UIGameManager.Instance.scene.snowTimer != null)
                     {
-                        UIGameManager.Instance.scene.StopCoroutine(UIGameManager.Instance.scene.a);
-                        UIGameManager.Instance.scene.a = null;
+                        UIGameManager.Instance.scene.StopCoroutine(UIGameManager.Instance.scene.snowTimer);
+                        UIGameManager.Instance.scene.snowTimer = null;
                     }
                 }
 			}

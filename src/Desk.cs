@@ -17,10 +17,10 @@ public class Desk : BaseProp
         }
         OpenObj("Pen2");
         // If snow is already falling, PenXue follows after 1 s. The coroutine runs on the scene and
-        // goes into scene.a, the slot ChangWeather stops.
+        // goes into scene.snowTimer, the slot ChangWeather stops.
         if(GetObj("XiaXue").activeSelf)
         {
-            UIGameManager.Instance.scene.a = StartDelety(UIGameManager.Instance.scene, 1, () =>
+            UIGameManager.Instance.scene.snowTimer = StartDelety(UIGameManager.Instance.scene, 1, () =>
             {
                 OpenObj("PenXue");
                 CloseObj("DangBanOpenXue");

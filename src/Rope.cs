@@ -16,7 +16,7 @@ public class Rope : BaseProp
             return;
         }
         // In Xue weather the board opens with snow. With Pen2 present, a 1 s timer stored in
-        // scene.a closes it again. In Qing weather the board only opens.
+        // scene.snowTimer closes it again. In Qing weather the board only opens.
         if (GetObj("Xue").activeSelf)
         {
             CloseImage(GetObj("DangBanClose"));
@@ -24,7 +24,7 @@ public class Rope : BaseProp
             OpenObj("XiaXue");
             if (GetObj("Pen2").activeSelf)
             {
-                UIGameManager.Instance.scene.a = StartDelety(UIGameManager.Instance.scene, 1, () =>
+                UIGameManager.Instance.scene.snowTimer = StartDelety(UIGameManager.Instance.scene, 1, () =>
                 {
                     CloseObj("Pen2");
                     OpenObj("PenXue");

@@ -21,7 +21,7 @@ public class Scene : MonoBehaviour
     public Tweener currentTweener1;
     public Tweener currentTweener2;
 
-    public Coroutine a = null;
+    public Coroutine snowTimer = null;
 
     // Start is called before the first frame update
     void Start()
