@@ -108,11 +108,11 @@ public class Scene : MonoBehaviour
         }
 
         // Null slots and players that are already hidden are skipped.
-        foreach (GameObject i in playerArray)
+        foreach (GameObject player in playerArray)
         {
-            if (i != null && i.activeSelf)
+            if (player != null && player.activeSelf)
             {
-                i.SetActive(false);
+                player.SetActive(false);
             }
         }
     }
@@ -122,12 +122,12 @@ public class Scene : MonoBehaviour
     /// nothing matches.
     /// </summary>
     public GameObject GetObj(string name) {
-        foreach (GameObject i in gameObjects) {
-            if (i == null) {
+        foreach (GameObject go in gameObjects) {
+            if (go == null) {
                 continue;
             }
-            if (i.name == name) {
-                return i;
+            if (go.name == name) {
+                return go;
             }
         }
         return null;
